@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace Gapple
+{
+	public class Serializer
+	{
+		private String Path;
+		private object Object;
+		private XmlSerializer internalSerializer;
+
+		public Serializer(String path, object obj)
+		{
+			Path=path;	
+			Object = obj;
+			// ScoreListElem is passed as an extra type because the score list is an untyped
+			// ArrayList of them.
+			Type[] types = {new ScoreListElem().GetType()};
+
+			internalSerializer = new XmlSerializer(obj.GetType(), types);
+		}
+
+		/// <summary>
+		/// Overwrites the file at Path, since FileMode.Create truncates existing content.
+		/// </summary>
+		public void Serialize()
+		{
+			FileStream fileStream = new FileStream(Path, FileMode.Create);
+			internalSerializer.Serialize(fileStream, Object);
+			fileStream.Close();
+		}
+
+		public void Serialize(String path, object obj)
+		{
+			FileStream fileStream = new FileStream(path, FileMode.Create);
+			internalSerializer.Serialize(fileStream, obj);
+			fileStream.Close();
+		}
+
+		public object Deserialize()
+		{
+			FileStream fileStream = new FileStream(Path, FileMode.Open);
+			object result = internalSerializer.Deserialize(fileStream);
+			fileStream.Close();
+			return result;
+		}
+
+		/// <summary>
+		/// typeName must be namespace-qualified so Type.GetType can resolve it in this assembly.
+		/// </summary>
+		public static object Deserialize(String path, String typeName)
+		{
+			Type type = Type.GetType(typeName);
+			Type[] types = {new ScoreListElem().GetType()};
+			XmlSerializer serializer = new XmlSerializer(type, types);
+			FileStream fileStream = new FileStream(path, FileMode.Open);
+			object result = serializer.Deserialize(fileStream);
+			fileStream.Close();
+			return result;
+		}
+	}
+}
