@@ -351,7 +351,7 @@ namespace Gapple
             {
                 DisposeBackBuffer();
 
-                myBackBuffer = new Bitmap(this.ClientSize.Width, this.ClientSize.Height, PixelFormat.Format16bppRgb565);
+                myBackBuffer = new Bitmap(this.ClientSize.Width, this.ClientSize.Height, PixelFormat.Format32bppRgb);
                 myBackBufferGraphics = Graphics.FromImage(myBackBuffer);
             }
         }
@@ -409,7 +409,7 @@ namespace Gapple
                 GVector sensorData = mySensor.GetGVector();
                 sensorData = sensorData.Scale(myDPM);
                 myBall.ApplyDevicePhysics(sensorData, now - myLastPaint, this.Settings.myArbitraryFeelGoodConstant);
-                myBall.ApplyScreenBounds(this.Size);
+                myBall.ApplyScreenBounds(this.ClientSize);
                 // draw background
                 myBackBufferGraphics.DrawImage(backgroundImage, 0, 0);
                 // Draw myBall into the backbuffer
