@@ -65,6 +65,7 @@ namespace Gapple
 			// 
 			// sensitivityBox
 			// 
+			this.sensitivityBox.ForeColor = System.Drawing.Color.Black;
 			this.sensitivityBox.Location = new System.Drawing.Point(20, 142);
 			this.sensitivityBox.Name = "sensitivityBox";
 			this.sensitivityBox.Size = new System.Drawing.Size(200, 22);
@@ -109,7 +110,6 @@ namespace Gapple
 			this.gameState = gameState;
 			this.gameStateSerializer = gameStateSerializer;
 			this.backgroundBox.SelectedItem = gameState.Settings.backgroundImage;
-			this.sensitivityBox.ForeColor = System.Drawing.Color.Black;
 			this.sensitivityBox.Text = gameState.Settings.myArbitraryFeelGoodConstant.ToString();
 		}
 
