@@ -34,6 +34,7 @@ namespace Gapple.Tests
 			Assert.Empty(first.Intersect(bubbles.Cast<object>()));
 
 			Pointer ball = Get<Pointer>(game, "myBall");
+			ball.Velocity = new Vector2D(0, 0);
 			TimePlus far = new TimePlus(game.ClientSize);
 			far.Position = new Vector2D(ball.Position.X < 120 ? 200 : 40, ball.Position.Y < 160 ? 280 : 40);
 			bubbles.Clear();
@@ -66,6 +67,8 @@ namespace Gapple.Tests
 		{
 			Paint(game);
 			Pointer ball = Get<Pointer>(game, "myBall");
+			// Still, whatever tilt the mouse gives, so that the next frame does not carry it off.
+			ball.Velocity = new Vector2D(0, 0);
 			Bomb bomb = new Bomb(game.ClientSize);
 			bomb.Position = new Vector2D(ball.Position.X, ball.Position.Y);
 			ArrayList bubbles = Get<ArrayList>(game, "bubbles");
