@@ -131,7 +131,7 @@ namespace Gapple
             myBall = new Pointer(this.ClientSize.Width / 2, this.ClientSize.Height / 2, 0, 0, 24, (Bitmap) resources.GetObject("pointer"));
             // Create random number of bubbles
             int rand = generator.Next(this.bubblesMinCount, this.bubblesMaxCount);
-            // Must exist before createBubbles, because validateBubble enumerates this.bubbles.
+            // Must exist before createBubbles, because it checks candidates against this.bubbles.
             bubbles = new ArrayList();
             this.bubbles.AddRange(createBubbles(rand));
 
@@ -146,6 +146,7 @@ namespace Gapple
             if (disposing && (components != null))
             {
                 components.Dispose();
+                DisposeBackBuffer();
             }
             base.Dispose(disposing);
         }
@@ -155,9 +156,10 @@ namespace Gapple
         /// </summary>
         private void InitializeComponent()
         {
-            this.myTimer = new System.Windows.Forms.Timer();
-            this.ttlTimer = new System.Windows.Forms.Timer();
-            this.addBubbleTimer = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.myTimer = new System.Windows.Forms.Timer(this.components);
+            this.ttlTimer = new System.Windows.Forms.Timer(this.components);
+            this.addBubbleTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // myTimer
@@ -206,7 +208,7 @@ namespace Gapple
                 // skipped, so the result can be shorter than range.
                 for (int j = 0; j < 20; j++)
                 {
-                    if (validateBubble(bubble))
+                    if (validateBubble(bubble, bubbles) && validateBubble(bubble, bubbleList))
                     {
 
                         bubbleList.Add(bubble);
@@ -219,12 +221,12 @@ namespace Gapple
             return bubbleList;
         }
 
-        private bool validateBubble(Bubble bubble) {
+        private bool validateBubble(Bubble bubble, ArrayList others) {
             /* check that the position of the tested bubble is not too close to
-             * any of the bubbles currently existing
+             * any of the given bubbles
              */
-            foreach (Bubble b in bubbles) {
-                // Box test: a candidate is rejected when it is within 40 px of an existing bubble
+            foreach (Bubble b in others) {
+                // Box test: a candidate is rejected when it is within 40 px of a given bubble
                 // on both axes, edges included.
                 if (bubble.Position.X >= (b.Position.X - 40) && bubble.Position.X <= (b.Position.X + 40) &&
                     bubble.Position.Y >= (b.Position.Y - 40) && bubble.Position.Y <= (b.Position.Y + 40))
@@ -305,7 +307,7 @@ namespace Gapple
             {
                 // The step trace is appended to the message to show which bubble and branch
                 // failed.
-                Exception bExp = new Exception(ex.Message + "_______" + debug, ex.InnerException);
+                Exception bExp = new Exception(ex.Message + "_______" + debug, ex);
                 throw bExp;
             }
         }

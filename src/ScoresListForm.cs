@@ -99,7 +99,8 @@ namespace Gapple
 			float top = 110;
 
 			int i = 1;
-			e.Graphics.DrawString("Scores", new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold), brushWhite, 60, 60);
+			using (Font titleFont = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold))
+				e.Graphics.DrawString("Scores", titleFont, brushWhite, 60, 60);
 			foreach (ScoreListElem item in Scores)
 			{
 				top += 30;
@@ -114,6 +115,9 @@ namespace Gapple
 				e.Graphics.DrawString(score, myFont, brush, left, top);
 				i++;  
 			}
+			myFont.Dispose();
+			brushWhite.Dispose();
+			brushYellow.Dispose();
 		}
 	}
 }

@@ -26,23 +26,21 @@ namespace Gapple
 		/// </summary>
 		public void Serialize()
 		{
-			FileStream fileStream = new FileStream(Path, FileMode.Create);
-			internalSerializer.Serialize(fileStream, Object);
-			fileStream.Close();
+			using (FileStream fileStream = new FileStream(Path, FileMode.Create))
+				internalSerializer.Serialize(fileStream, Object);
 		}
 
 		public void Serialize(String path, object obj)
 		{
-			FileStream fileStream = new FileStream(path, FileMode.Create);
-			internalSerializer.Serialize(fileStream, obj);
-			fileStream.Close();
+			using (FileStream fileStream = new FileStream(path, FileMode.Create))
+				internalSerializer.Serialize(fileStream, obj);
 		}
 
 		public object Deserialize()
 		{
-			FileStream fileStream = new FileStream(Path, FileMode.Open);
-			object result = internalSerializer.Deserialize(fileStream);
-			fileStream.Close();
+			object result;
+			using (FileStream fileStream = new FileStream(Path, FileMode.Open))
+				result = internalSerializer.Deserialize(fileStream);
 			return result;
 		}
 
@@ -54,9 +52,9 @@ namespace Gapple
 			Type type = Type.GetType(typeName);
 			Type[] types = {new ScoreListElem().GetType()};
 			XmlSerializer serializer = new XmlSerializer(type, types);
-			FileStream fileStream = new FileStream(path, FileMode.Open);
-			object result = serializer.Deserialize(fileStream);
-			fileStream.Close();
+			object result;
+			using (FileStream fileStream = new FileStream(path, FileMode.Open))
+				result = serializer.Deserialize(fileStream);
 			return result;
 		}
 	}

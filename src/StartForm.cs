@@ -64,6 +64,8 @@ namespace Gapple
 			System.Drawing.Imaging.ImageAttributes imgattr = new System.Drawing.Imaging.ImageAttributes();
 			imgattr.SetColorKey(image.GetPixel(1,1), image.GetPixel(1,1));
 			g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imgattr);
+			g.Dispose();
+			imgattr.Dispose();
 			pictureBoxN.Image = newImg;
 		}
 
