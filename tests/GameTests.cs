@@ -74,8 +74,10 @@ namespace Gapple.Tests
 			ArrayList bubbles = Get<ArrayList>(game, "bubbles");
 			bubbles.Clear();
 			bubbles.Add(bomb);
+			// The first frame may already have hit one of the random first bubbles.
+			int lives = game.Live;
 			Paint(game);
-			Assert.Equal(2, game.Live);
+			Assert.Equal(lives - 1, game.Live);
 			Assert.DoesNotContain(bomb, bubbles.Cast<object>());
 		}
 
@@ -84,6 +86,8 @@ namespace Gapple.Tests
 		{
 			Pointer ball = Get<Pointer>(game, "myBall");
 			ball.Position = new Vector2D(1000, 1000);
+			// No first bubble in the corner may hit the ball and send it back to the centre.
+			Get<ArrayList>(game, "bubbles").Clear();
 			Paint(game);
 			Assert.Equal(new double[] { 240 - 24, 320 - 24 }, new[] { ball.Position.X, ball.Position.Y });
 		}
