@@ -65,19 +65,19 @@ namespace Gapple.Tests
 		[Fact]
 		public void TheBallHittingABombCostsALife()
 		{
+			// No random first bubble may be hit in the first frame.
+			ArrayList bubbles = Get<ArrayList>(game, "bubbles");
+			bubbles.Clear();
 			Paint(game);
 			Pointer ball = Get<Pointer>(game, "myBall");
 			// Still, whatever tilt the mouse gives, so that the next frame does not carry it off.
 			ball.Velocity = new Vector2D(0, 0);
 			Bomb bomb = new Bomb(game.ClientSize);
 			bomb.Position = new Vector2D(ball.Position.X, ball.Position.Y);
-			ArrayList bubbles = Get<ArrayList>(game, "bubbles");
 			bubbles.Clear();
 			bubbles.Add(bomb);
-			// The first frame may already have hit one of the random first bubbles.
-			int lives = game.Live;
 			Paint(game);
-			Assert.Equal(lives - 1, game.Live);
+			Assert.Equal(2, game.Live);
 			Assert.DoesNotContain(bomb, bubbles.Cast<object>());
 		}
 
