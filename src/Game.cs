@@ -190,7 +190,7 @@ namespace Gapple
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Game_Load);
             this.DoubleClick += new System.EventHandler(this.Game_DoubleClick);
-            this.Click += new System.EventHandler(this.Form1_Click);
+            this.Click += new System.EventHandler(this.Game_Click);
             this.ResumeLayout(false);
         }
 
@@ -531,7 +531,7 @@ namespace Gapple
             SetTTL();
         }
 
-        private void Form1_Click(object sender, EventArgs e)
+        private void Game_Click(object sender, EventArgs e)
         {
             if (this.gameOver) {
                 EndGame();

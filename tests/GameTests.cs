@@ -109,10 +109,10 @@ namespace Gapple.Tests
 		[Fact]
 		public void ATapPausesAndAnotherResumes()
 		{
-			Tap(game, "Form1_Click");
+			Tap(game, "Game_Click");
 			Assert.False(Get<Timer>(game, "ttlTimer").Enabled);
 			Assert.True(Share(Paint(game), Color.FromArgb(0x20, 0x20, 0x20)) > 0.3);
-			Tap(game, "Form1_Click");
+			Tap(game, "Game_Click");
 			Assert.True(Get<Timer>(game, "ttlTimer").Enabled);
 			Assert.True(Share(Paint(game), GreenBackground) > 0.3);
 		}
@@ -130,7 +130,7 @@ namespace Gapple.Tests
 			game.Live = livesLeft;
 			Tap(game, "ttlTimer_Tick");
 			Paint(game);
-			Tap(game, "Form1_Click");
+			Tap(game, "Game_Click");
 
 			Assert.True(game.IsDisposed);
 			Assert.Equal(new[] { 100, 90, 80, 70, 60, 55, 50, 40, 30, 20 }, state.ScoresList.Cast<ScoreListElem>().Select(s => s.Score));
