@@ -15,14 +15,14 @@ namespace Gapple
 		private string iniFilePath = "gapple.ini";
 		private Game gameForm;
 		private GameState gameState;
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.PictureBox backgroundBox;
 		private Serializer gameStateSerializer;
-		private System.Windows.Forms.PictureBox pictureBox2;
-		private System.Windows.Forms.PictureBox pictureBox3;
-		private System.Windows.Forms.PictureBox pictureBox4;
-		private System.Windows.Forms.PictureBox pictureBox5;
+		private System.Windows.Forms.PictureBox settingsButton;
+		private System.Windows.Forms.PictureBox scoresButton;
+		private System.Windows.Forms.PictureBox playButton;
+		private System.Windows.Forms.PictureBox aboutButton;
 		private Microsoft.WindowsCE.Forms.HardwareButton hardwareButton1;
-		private System.Windows.Forms.PictureBox pictureBox6;
+		private System.Windows.Forms.PictureBox exitButton;
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
@@ -32,21 +32,21 @@ namespace Gapple
 		{
 			InitializeComponent();
 			InitGameState();
-			pictureBox1.Size = this.Size;
+			backgroundBox.Size = this.Size;
 			backgroundImage = ((Bitmap)(resources.GetObject("blackStartBkg")));
 			// Holds pairs of image then target box, which the loop reads two at a time, so the
 			// order must stay paired.
 			ArrayList buttons = new ArrayList();
 			buttons.Add(  ((Bitmap)(resources.GetObject("settings"))) );
-			buttons.Add(  pictureBox2 );
+			buttons.Add(  settingsButton );
 			buttons.Add(  ((Bitmap)(resources.GetObject("scores"))) );
-			buttons.Add(  pictureBox3 );
+			buttons.Add(  scoresButton );
 			buttons.Add(  ((Bitmap)(resources.GetObject("play"))) );
-			buttons.Add(  pictureBox4 );
+			buttons.Add(  playButton );
 			buttons.Add(  ((Bitmap)(resources.GetObject("about"))) );
-			buttons.Add(  pictureBox5 );
+			buttons.Add(  aboutButton );
 			buttons.Add(  ((Bitmap)(resources.GetObject("exit"))) );
-			buttons.Add(  pictureBox6 );
+			buttons.Add(  exitButton );
 
 			for (int i= 0; i <buttons.Count; i+=2)
 			{
@@ -91,14 +91,14 @@ namespace Gapple
 			}
 		}
 
-		private void pictureBox2_Click(object sender, System.EventArgs e) //Settings
+		private void settingsButton_Click(object sender, System.EventArgs e)
 		{
 			// The settings form receives the shared state and its serializer.
 			SettingsForm settingsForm = new SettingsForm(gameState, gameStateSerializer);
 			settingsForm.Show();
 		}
 
-		private void pictureBox3_Click(object sender, System.EventArgs e) //Scores
+		private void scoresButton_Click(object sender, System.EventArgs e)
 		{
 			// The scores form reads gameState's own list, not a copy.
 			ScoresListForm scores = new ScoresListForm(gameState.ScoresList);
@@ -106,20 +106,20 @@ namespace Gapple
 
 		}
 
-		private void pictureBox4_Click(object sender, System.EventArgs e) //Play
+		private void playButton_Click(object sender, System.EventArgs e)
 		{
 			// Each Play tap builds a new Game from the shared state.
 			this.gameForm = new Game(gameState);
 			gameForm.Show();
 		}
 
-		private void pictureBox5_Click(object sender, System.EventArgs e) //About
+		private void aboutButton_Click(object sender, System.EventArgs e)
 		{
 			About aboutForm = new About();
 			aboutForm.Show();
 		}
 
-		private void pictureBox6_Click(object sender, System.EventArgs e) //Exit
+		private void exitButton_Click(object sender, System.EventArgs e)
 		{
 			// The state is saved before the form is disposed and closed.
 			gameStateSerializer.Serialize();
@@ -140,63 +140,63 @@ namespace Gapple
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StartForm));
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.pictureBox2 = new System.Windows.Forms.PictureBox();
-			this.pictureBox3 = new System.Windows.Forms.PictureBox();
-			this.pictureBox4 = new System.Windows.Forms.PictureBox();
-			this.pictureBox5 = new System.Windows.Forms.PictureBox();
-			this.pictureBox6 = new System.Windows.Forms.PictureBox();
+			this.backgroundBox = new System.Windows.Forms.PictureBox();
+			this.settingsButton = new System.Windows.Forms.PictureBox();
+			this.scoresButton = new System.Windows.Forms.PictureBox();
+			this.playButton = new System.Windows.Forms.PictureBox();
+			this.aboutButton = new System.Windows.Forms.PictureBox();
+			this.exitButton = new System.Windows.Forms.PictureBox();
 			this.hardwareButton1 = new Microsoft.WindowsCE.Forms.HardwareButton();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// backgroundBox
 			// 
-			this.pictureBox1.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
-			this.pictureBox1.Location = new System.Drawing.Point(0, 0);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(227, 304);
-			this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+			this.backgroundBox.BackColor = System.Drawing.Color.Transparent;
+			this.backgroundBox.Image = ((System.Drawing.Image)(resources.GetObject("backgroundBox.Image")));
+			this.backgroundBox.Location = new System.Drawing.Point(0, 0);
+			this.backgroundBox.Name = "backgroundBox";
+			this.backgroundBox.Size = new System.Drawing.Size(227, 304);
+			this.backgroundBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			// 
-			// pictureBox2
+			// settingsButton
 			// 
-			this.pictureBox2.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox2.Location = new System.Drawing.Point(109, 118);
-			this.pictureBox2.Name = "pictureBox2";
-			this.pictureBox2.Size = new System.Drawing.Size(100, 24);
-			this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);
+			this.settingsButton.BackColor = System.Drawing.Color.Transparent;
+			this.settingsButton.Location = new System.Drawing.Point(109, 118);
+			this.settingsButton.Name = "settingsButton";
+			this.settingsButton.Size = new System.Drawing.Size(100, 24);
+			this.settingsButton.Click += new System.EventHandler(this.settingsButton_Click);
 			// 
-			// pictureBox3
+			// scoresButton
 			// 
-			this.pictureBox3.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox3.Location = new System.Drawing.Point(107, 234);
-			this.pictureBox3.Name = "pictureBox3";
-			this.pictureBox3.Size = new System.Drawing.Size(100, 24);
-			this.pictureBox3.Click += new System.EventHandler(this.pictureBox3_Click);
+			this.scoresButton.BackColor = System.Drawing.Color.Transparent;
+			this.scoresButton.Location = new System.Drawing.Point(107, 234);
+			this.scoresButton.Name = "scoresButton";
+			this.scoresButton.Size = new System.Drawing.Size(100, 24);
+			this.scoresButton.Click += new System.EventHandler(this.scoresButton_Click);
 			// 
-			// pictureBox4
+			// playButton
 			// 
-			this.pictureBox4.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox4.Location = new System.Drawing.Point(137, 171);
-			this.pictureBox4.Name = "pictureBox4";
-			this.pictureBox4.Size = new System.Drawing.Size(100, 34);
-			this.pictureBox4.Click += new System.EventHandler(this.pictureBox4_Click);
+			this.playButton.BackColor = System.Drawing.Color.Transparent;
+			this.playButton.Location = new System.Drawing.Point(137, 171);
+			this.playButton.Name = "playButton";
+			this.playButton.Size = new System.Drawing.Size(100, 34);
+			this.playButton.Click += new System.EventHandler(this.playButton_Click);
 			// 
-			// pictureBox5
+			// aboutButton
 			// 
-			this.pictureBox5.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox5.Location = new System.Drawing.Point(3, 140);
-			this.pictureBox5.Name = "pictureBox5";
-			this.pictureBox5.Size = new System.Drawing.Size(100, 31);
-			this.pictureBox5.Click += new System.EventHandler(this.pictureBox5_Click);
+			this.aboutButton.BackColor = System.Drawing.Color.Transparent;
+			this.aboutButton.Location = new System.Drawing.Point(3, 140);
+			this.aboutButton.Name = "aboutButton";
+			this.aboutButton.Size = new System.Drawing.Size(100, 31);
+			this.aboutButton.Click += new System.EventHandler(this.aboutButton_Click);
 			// 
-			// pictureBox6
+			// exitButton
 			// 
-			this.pictureBox6.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBox6.Location = new System.Drawing.Point(31, 270);
-			this.pictureBox6.Name = "pictureBox6";
-			this.pictureBox6.Size = new System.Drawing.Size(100, 34);
-			this.pictureBox6.Click += new System.EventHandler(this.pictureBox6_Click);
+			this.exitButton.BackColor = System.Drawing.Color.Transparent;
+			this.exitButton.Location = new System.Drawing.Point(31, 270);
+			this.exitButton.Name = "exitButton";
+			this.exitButton.Size = new System.Drawing.Size(100, 34);
+			this.exitButton.Click += new System.EventHandler(this.exitButton_Click);
 			// 
 			// StartForm
 			// 
@@ -205,12 +205,12 @@ namespace Gapple
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.Black;
 			this.ClientSize = new System.Drawing.Size(240, 320);
-			this.Controls.Add(this.pictureBox5);
-			this.Controls.Add(this.pictureBox6);
-			this.Controls.Add(this.pictureBox4);
-			this.Controls.Add(this.pictureBox3);
-			this.Controls.Add(this.pictureBox2);
-			this.Controls.Add(this.pictureBox1);
+			this.Controls.Add(this.aboutButton);
+			this.Controls.Add(this.exitButton);
+			this.Controls.Add(this.playButton);
+			this.Controls.Add(this.scoresButton);
+			this.Controls.Add(this.settingsButton);
+			this.Controls.Add(this.backgroundBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Location = new System.Drawing.Point(0, 0);
 			this.Name = "StartForm";

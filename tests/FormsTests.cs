@@ -28,7 +28,7 @@ namespace Gapple.Tests
 			GameState state = Get<GameState>(start, "gameState");
 			state.ScoresList.Add(new ScoreListElem(40, 75));
 			state.Settings.backgroundImage = "blueBkg";
-			Tap(start, "pictureBox6_Click");
+			Tap(start, "exitButton_Click");
 			Assert.True(start.IsDisposed);
 
 			GameState loaded = Get<GameState>(new StartForm(), "gameState");
@@ -42,7 +42,7 @@ namespace Gapple.Tests
 			StartForm start = new StartForm();
 			GameState state = Get<GameState>(start, "gameState");
 			state.ScoresList.Add(new ScoreListElem(40, 75));
-			Tap(start, "pictureBox3_Click");
+			Tap(start, "scoresButton_Click");
 			ScoresListForm scores = Shown<ScoresListForm>();
 			Assert.Same(state.ScoresList, scores.Scores);
 			Assert.True(Share(Paint(scores), System.Drawing.Color.Yellow) > 0);
@@ -54,7 +54,7 @@ namespace Gapple.Tests
 		public void SettingsSavesTheBackgroundAndSensitivityThatTheNextPlayUses()
 		{
 			StartForm start = new StartForm();
-			Tap(start, "pictureBox2_Click");
+			Tap(start, "settingsButton_Click");
 			SettingsForm settings = Shown<SettingsForm>();
 			Get<ComboBox>(settings, "backgroundBox").SelectedItem = "blueBkg";
 			Get<TextBox>(settings, "sensitivityBox").Text = "30";
@@ -63,7 +63,7 @@ namespace Gapple.Tests
 			Assert.Equal("blueBkg", Saved().Settings.backgroundImage);
 			Assert.Equal(30, Saved().Settings.myArbitraryFeelGoodConstant);
 
-			Tap(start, "pictureBox4_Click");
+			Tap(start, "playButton_Click");
 			Game game = Get<Game>(start, "gameForm");
 			Assert.Equal(30, game.Settings.myArbitraryFeelGoodConstant);
 			Assert.True(Share(Paint(game), BlueBackground) > 0.3);
@@ -87,7 +87,7 @@ namespace Gapple.Tests
 		public void AboutTellsHowToPlayAndATapClosesIt()
 		{
 			StartForm start = new StartForm();
-			Tap(start, "pictureBox5_Click");
+			Tap(start, "aboutButton_Click");
 			About about = Shown<About>();
 			Assert.Contains("double-click quits", Get<Label>(about, "helpLabel").Text);
 			Tap(about, "About_Click");
