@@ -7,19 +7,18 @@ namespace Gapple.Bubbles
     class Crazy : Bubble
     {
         /// <summary>
-        /// Shared by every Crazy bubble and created on first construction; it drops blue pixels,
-        /// not white ones.
+        /// Shared by every Crazy bubble and created on first construction.
         /// </summary>
-        private static ImageAttributes transparentWhite;
+        private static ImageAttributes transparentBlue;
 
         public Crazy(Size areaSize)
             : base(areaSize)
         {
             brush = new SolidBrush(Color.Red);
             Radius = 20;
-            if (transparentWhite == null) {
-                transparentWhite = new ImageAttributes();
-                transparentWhite.SetColorKey(Color.Blue, Color.Blue);
+            if (transparentBlue == null) {
+                transparentBlue = new ImageAttributes();
+                transparentBlue.SetColorKey(Color.Blue, Color.Blue);
             }
         }
 
@@ -28,7 +27,7 @@ namespace Gapple.Bubbles
             // The image's top-left is placed Radius above and left of Position, at the image's own
             // size.
             canvas.DrawImage(image, new System.Drawing.Rectangle((int)Math.Round(Position.X - Radius), (int)Math.Round(Position.Y - Radius), image.Width, image.Height),
-                0, 0, image.Width, image.Height, GraphicsUnit.Pixel, transparentWhite);
+                0, 0, image.Width, image.Height, GraphicsUnit.Pixel, transparentBlue);
         }
 
         override public void Apply(Game game)
