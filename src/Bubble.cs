@@ -29,8 +29,7 @@ namespace Gapple
 			// Only the first three palette colours can be picked.
 			int colorNum = generator.Next(0, 3);							
 			color = colorPalete[colorNum];
-			SolidBrush currentBrush = new SolidBrush(colorPalete[colorNum]);
-			brush = currentBrush;
+			brush = new SolidBrush(colorPalete[colorNum]);
 		}
 
 		protected static Random generator = new Random();

@@ -307,8 +307,7 @@ namespace Gapple
             {
                 // The step trace is appended to the message to show which bubble and branch
                 // failed.
-                Exception bExp = new Exception(ex.Message + "_______" + debug, ex);
-                throw bExp;
+                throw new Exception(ex.Message + "_______" + debug, ex);
             }
         }
 
@@ -503,7 +502,6 @@ namespace Gapple
 
         private void addScore()
         {
-            int srcSize = ScoreListElem.Count(this.Score, this.TotalTime);
             foreach (ScoreListElem el in ScoresList) {
                 el.lastScore = false;
             }

@@ -106,7 +106,7 @@ namespace Gapple
 				top += 30;
 				// Points is the raw score and Score is Count(). For example, Points 10 with Time
 				// 100 gives Score 22.
-				String score = (i).ToString() + ". Points: " + item.Score.ToString() + ", Time: " + item.Time.ToString() + ", Score: " + item.Count().ToString();
+				String score = i.ToString() + ". Points: " + item.Score.ToString() + ", Time: " + item.Time.ToString() + ", Score: " + item.Count().ToString();
 				SolidBrush brush;
 				if (item.lastScore)
 					brush = brushYellow;

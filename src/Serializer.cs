@@ -16,7 +16,7 @@ namespace Gapple
 			Object = obj;
 			// ScoreListElem is passed as an extra type because the score list is an untyped
 			// ArrayList of them.
-			Type[] types = {new ScoreListElem().GetType()};
+			Type[] types = {typeof(ScoreListElem)};
 
 			internalSerializer = new XmlSerializer(obj.GetType(), types);
 		}
@@ -50,7 +50,7 @@ namespace Gapple
 		public static object Deserialize(String path, String typeName)
 		{
 			Type type = Type.GetType(typeName);
-			Type[] types = {new ScoreListElem().GetType()};
+			Type[] types = {typeof(ScoreListElem)};
 			XmlSerializer serializer = new XmlSerializer(type, types);
 			object result;
 			using (FileStream fileStream = new FileStream(path, FileMode.Open))

@@ -37,15 +37,15 @@ namespace Gapple
 			// Holds pairs of image then target box, which the loop reads two at a time, so the
 			// order must stay paired.
 			ArrayList buttons = new ArrayList();
-			buttons.Add(  ((Bitmap)(resources.GetObject("settings"))) );
+			buttons.Add(  resources.GetObject("settings") );
 			buttons.Add(  settingsButton );
-			buttons.Add(  ((Bitmap)(resources.GetObject("scores"))) );
+			buttons.Add(  resources.GetObject("scores") );
 			buttons.Add(  scoresButton );
-			buttons.Add(  ((Bitmap)(resources.GetObject("play"))) );
+			buttons.Add(  resources.GetObject("play") );
 			buttons.Add(  playButton );
-			buttons.Add(  ((Bitmap)(resources.GetObject("about"))) );
+			buttons.Add(  resources.GetObject("about") );
 			buttons.Add(  aboutButton );
-			buttons.Add(  ((Bitmap)(resources.GetObject("exit"))) );
+			buttons.Add(  resources.GetObject("exit") );
 			buttons.Add(  exitButton );
 
 			for (int i= 0; i <buttons.Count; i+=2)
