@@ -19,9 +19,9 @@ namespace Gapple
 			Radius = 20;
  			// SetGraphics is virtual and runs before any subclass constructor body.
  			SetGraphics();
-			// Keeps the center 20 pixels inside the area. An area narrower than 40 in either
+			// Keeps the center Radius pixels inside the area. An area narrower than 40 in either
 			// dimension makes Next throw.
-			Position = new Vector2D(generator.Next(20, areaSize.Width - 20), generator.Next(20, areaSize.Height - 20));
+			Position = new Vector2D(generator.Next(Radius, areaSize.Width - Radius), generator.Next(Radius, areaSize.Height - Radius));
 		}
 
 		protected virtual void SetGraphics()
