@@ -5,14 +5,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-// <summary>
-// Provides ScoresListForm.
-// </summary>
 namespace Gapple
 {
 	/// <summary>
-	// Provides UI interface displaying scores list.
-	// </summary>
+	/// Provides UI interface displaying scores list.
+	/// </summary>
 	public class ScoresListForm : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label label1;
