@@ -11,7 +11,7 @@ namespace Gapple
 	{
 		private System.Windows.Forms.Label titleLabel;
 		private System.Windows.Forms.Label helpLabel;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label continueLabel;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -29,7 +29,7 @@ namespace Gapple
 		{
 			this.titleLabel = new System.Windows.Forms.Label();
 			this.helpLabel = new System.Windows.Forms.Label();
-			this.label1 = new System.Windows.Forms.Label();
+			this.continueLabel = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// titleLabel
@@ -58,14 +58,14 @@ namespace Gapple
 				"A tap pauses, a double-click quits.";
 			this.helpLabel.Click += new System.EventHandler(this.About_Click);
 			// 
-			// label1
+			// continueLabel
 			// 
-			this.label1.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.label1.Location = new System.Drawing.Point(63, 279);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(114, 20);
-			this.label1.Text = "Tap to continue...";
-			this.label1.Click += new System.EventHandler(this.About_Click);
+			this.continueLabel.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.continueLabel.Location = new System.Drawing.Point(63, 279);
+			this.continueLabel.Name = "continueLabel";
+			this.continueLabel.Size = new System.Drawing.Size(114, 20);
+			this.continueLabel.Text = "Tap to continue...";
+			this.continueLabel.Click += new System.EventHandler(this.About_Click);
 			// 
 			// About
 			// 
@@ -76,7 +76,7 @@ namespace Gapple
 			this.ClientSize = new System.Drawing.Size(240, 320);
 			this.Controls.Add(this.titleLabel);
 			this.Controls.Add(this.helpLabel);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.continueLabel);
 			this.ForeColor = System.Drawing.Color.White;
 			this.Location = new System.Drawing.Point(0, 0);
 			this.Name = "About";

@@ -12,7 +12,7 @@ namespace Gapple
 	/// </summary>
 	public class ScoresListForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label continueLabel;
 		public ArrayList Scores;
 
 		protected override void Dispose(bool disposing)
@@ -29,16 +29,16 @@ namespace Gapple
 
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
+			this.continueLabel = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
-			// label1
+			// continueLabel
 			// 
-			this.label1.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.label1.Location = new System.Drawing.Point(63, 279);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(114, 20);
-			this.label1.Text = "Tap to continue...";
+			this.continueLabel.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.continueLabel.Location = new System.Drawing.Point(63, 279);
+			this.continueLabel.Name = "continueLabel";
+			this.continueLabel.Size = new System.Drawing.Size(114, 20);
+			this.continueLabel.Text = "Tap to continue...";
 			// 
 			// ScoresListForm
 			// 
@@ -47,7 +47,7 @@ namespace Gapple
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.Black;
 			this.ClientSize = new System.Drawing.Size(240, 320);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.continueLabel);
 			this.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
 			this.Location = new System.Drawing.Point(0, 0);
 			this.Name = "ScoresListForm";
